@@ -279,8 +279,8 @@ public class frmMain : System.Windows.Forms.Form
         // 
         // bindingSourceAppSettings
         // 
-        this.bindingSourceAppSettings.DataMember = "tblAppSettings";
         this.bindingSourceAppSettings.DataSource = this.dsSettings;
+        this.bindingSourceAppSettings.DataMember = "tblAppSettings";
         // 
         // dsSettings
         // 
@@ -509,8 +509,8 @@ public class frmMain : System.Windows.Forms.Form
         // bindingSourceFileNameRules
         // 
         this.bindingSourceFileNameRules.AllowNew = true;
-        this.bindingSourceFileNameRules.DataMember = "tblFileNameRules";
         this.bindingSourceFileNameRules.DataSource = this.dsSettings;
+        this.bindingSourceFileNameRules.DataMember = "tblFileNameRules";
         // 
         // tabPageFileAge
         // 
@@ -581,8 +581,8 @@ public class frmMain : System.Windows.Forms.Form
         // 
         // bindingSourceFileAgeRules
         // 
-        this.bindingSourceFileAgeRules.DataMember = "tblFileAgeRules";
         this.bindingSourceFileAgeRules.DataSource = this.dsSettings;
+        this.bindingSourceFileAgeRules.DataMember = "tblFileAgeRules";
         // 
         // tabPageFileSize
         // 
@@ -649,8 +649,8 @@ public class frmMain : System.Windows.Forms.Form
         // 
         // bindingSourceFileSizeRules
         // 
-        this.bindingSourceFileSizeRules.DataMember = "tblFileSizeRules";
         this.bindingSourceFileSizeRules.DataSource = this.dsSettings;
+        this.bindingSourceFileSizeRules.DataMember = "tblFileSizeRules";
         // 
         // folderBrowserDialog1
         // 
@@ -1532,7 +1532,11 @@ public class frmMain : System.Windows.Forms.Form
 
     private void websiteToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-           System.Diagnostics.Process.Start("http://www.zenvolor.com/FileSort");
+           // Mono's shell execute hands nothing to the desktop's opener, so under Unix it is started by name.
+           if (Environment.OSVersion.Platform == PlatformID.Unix)
+               System.Diagnostics.Process.Start("xdg-open", "\"http://www.zenvolor.com/FileSort\"");
+           else
+               System.Diagnostics.Process.Start("http://www.zenvolor.com/FileSort");
     }
 
     private void defaultsettingsToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -1570,7 +1574,11 @@ public class frmMain : System.Windows.Forms.Form
 
     private void viewLogFileToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-        System.Diagnostics.Process.Start(logFileName);
+        // Mono's shell execute hands nothing to the desktop's opener, so under Unix it is started by name.
+        if (Environment.OSVersion.Platform == PlatformID.Unix)
+            System.Diagnostics.Process.Start("xdg-open", "\"" + logFileName + "\"");
+        else
+            System.Diagnostics.Process.Start(logFileName);
     }
 
     /// <summary>
