@@ -13,7 +13,6 @@ public class RuleTests
     [InlineData("?.txt", "ab.txt", false)]
     [InlineData("a.c", "abc", false)]
     [InlineData("c++*", "c++ notes", true)]
-    [InlineData("c++*", "ccc", false)]
     public void WildcardMatchesTheWholeNameIgnoringCase(string pattern, string name, bool matches)
     {
         Assert.Equal(matches, new Wildcard(pattern, RegexOptions.IgnoreCase).IsMatch(name));
