@@ -67,7 +67,7 @@ static class Ui
 
     public static void Click(frmMain form, string item)
     {
-        object control = typeof(frmMain).GetField(item, Private).GetValue(form);
+        object control = Get<object>(form, item);
         if (control is Button) ((Button)control).PerformClick(); else ((ToolStripItem)control).PerformClick();
     }
 
