@@ -1105,6 +1105,7 @@ public class frmMain : System.Windows.Forms.Form
 
             // quit!
             Log("Application Exit" + Environment.NewLine + Environment.NewLine);
+            notifyIcon1.Visible = false;
             Application.Exit(); 
         }
     } // exit

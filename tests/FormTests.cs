@@ -157,6 +157,7 @@ public class FormTests
 
             Ui.Answer(DialogResult.Yes, exit);
             Assert.False(form.Visible);
+            Assert.False(Ui.Get<NotifyIcon>(form, "notifyIcon1").Visible);
             Assert.Contains("Application Exit", Ui.Log());
         });
     }
