@@ -1169,11 +1169,13 @@ public class frmMain : System.Windows.Forms.Form
                     for (int j = 0; j < ListFiles.fileList.Length; j++)
                     {
                         // The file is looked up by path at this point, so the FileInfo reflects
-                        // the disk as it is now, not as it was when the list was built.
+                        // the disk as it is now, not as it was when the list was built. A file
+                        // that an earlier rule moved no longer exists and is passed over here and
+                        // in the age and size rules.
                         System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j].ToString());
 
                         // is the fileToProcess the pattern we're looking for?
-                        if(r.IsMatch(fileToProcess.Name))
+                        if(fileToProcess.Exists && r.IsMatch(fileToProcess.Name))
                         {
                             // does that directory already exist?
                             if(!System.IO.Directory.Exists(directory))
@@ -1209,7 +1211,8 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     // An exception that escapes the per-file handler ends only the current rule.
                     // The outer loop carries on with the next rule.
-                    System.Console.WriteLine(ex.Message.ToString());
+                    Log("Error: " + directory + " Message: " + ex.Message);
+                    System.Windows.Forms.MessageBox.Show(directory + Environment.NewLine + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -1235,10 +1238,10 @@ public class frmMain : System.Windows.Forms.Form
         {
             // skip rule if it is not selected
             bool selected = Convert.ToBoolean(dsSettings.Tables["tblFileAgeRules"].Rows[i].ItemArray.GetValue(0).ToString());
-            if (selected == true)
+            if (selected == true && !dsSettings.Tables["tblFileAgeRules"].Rows[i].IsNull(1))
             {
                 // This is a direct unboxing cast, so the Days cell must hold an Int32. A new rule
-                // row with no Days value holds DBNull and the cast throws.
+                // row with no Days value holds DBNull and is skipped above.
                 int days = (System.Int32)dsSettings.Tables["tblFileAgeRules"].Rows[i].ItemArray.GetValue(1);
                 string directory = dsSettings.Tables["tblFileAgeRules"].Rows[i].ItemArray.GetValue(2).ToString();
 
@@ -1256,7 +1259,7 @@ public class frmMain : System.Windows.Forms.Form
                         // truncating it. A file 30.6 days old counts as 31 and matches a 30 day
                         // rule. A file exactly 30 days old does not, because the test is strictly
                         // greater.
-                        if(Convert.ToInt32(fileAge.TotalDays) > days)
+                        if(fileToProcess.Exists && Convert.ToInt32(fileAge.TotalDays) > days)
                         {
                             // does that directory already exist?
                             if (!System.IO.Directory.Exists(directory))
@@ -1288,7 +1291,8 @@ public class frmMain : System.Windows.Forms.Form
                 }
                 catch (Exception ex)
                 {
-                    System.Console.WriteLine(ex.Message.ToString());
+                    Log("Error: " + directory + " Message: " + ex.Message);
+                    System.Windows.Forms.MessageBox.Show(directory + Environment.NewLine + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -1312,7 +1316,7 @@ public class frmMain : System.Windows.Forms.Form
         {
             // skip rule if it is not selected
             bool selected = Convert.ToBoolean(dsSettings.Tables["tblFileSizeRules"].Rows[i].ItemArray.GetValue(0).ToString());
-            if (selected == true)
+            if (selected == true && !dsSettings.Tables["tblFileSizeRules"].Rows[i].IsNull(1))
             {
                 // convert to Mb
                 long size = Convert.ToInt64(dsSettings.Tables["tblFileSizeRules"].Rows[i].ItemArray.GetValue(1));
@@ -1332,7 +1336,7 @@ public class frmMain : System.Windows.Forms.Form
                         System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j].ToString());
 
                         // find files that match the rule
-                        if (fileToProcess.Length > size_bytes)
+                        if (fileToProcess.Exists && fileToProcess.Length > size_bytes)
                         {
                             // does that directory already exist?
                             if (!System.IO.Directory.Exists(directory))
@@ -1362,7 +1366,8 @@ public class frmMain : System.Windows.Forms.Form
                 }
                 catch (Exception ex)
                 {
-                    System.Console.WriteLine(ex.Message.ToString());
+                    Log("Error: " + directory + " Message: " + ex.Message);
+                    System.Windows.Forms.MessageBox.Show(directory + Environment.NewLine + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -1587,9 +1592,12 @@ public class frmMain : System.Windows.Forms.Form
     /// </summary>
     private void timer1_Tick(object sender, System.EventArgs e)
     {
+        // The timer waits while a sort runs, as an error box would let it start another one.
+        timer1.Enabled = false;
         Log("Auto sort started");
         doSort();
         Log("Auto sort finished");
+        timer1.Enabled = checkBoxAutoSort.Checked;
     }
 
     private void checkBoxAutoSort_CheckedChanged(object sender, System.EventArgs e)
@@ -1617,9 +1625,9 @@ public class frmMain : System.Windows.Forms.Form
                 {
                 try
                 {
-                    // Table row e.RowIndex is assumed to match the grid row at the same index, and
-                    // column 2 of the table is Directory.
-                    dsSettings.Tables[0].Rows[e.RowIndex][2] = folderBrowserDialog1.SelectedPath.ToString();
+                    // The grid row's DataBoundItem holds its table row, also when the grid is sorted by
+                    // a column. Column 2 of the table is Directory.
+                    ((System.Data.DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
                 }
                 catch (Exception ex)
                 {
@@ -1693,11 +1701,11 @@ public class frmMain : System.Windows.Forms.Form
             case "File Name Rules":
                 for(int i = 0; i < dsSettings.Tables["tblFileNameRules"].Rows.Count; i++)
                 {
-                    // Grid row i is paired with table row i by index. Delete marks the row as
-                    // deleted rather than removing it from Rows.
+                    // Grid row i shows the table row in its DataBoundItem, which is not table row i
+                    // once the grid is sorted by a column.
                     if(dataGridView1.Rows[i].Selected == true)
                         {
-                            dsSettings.Tables["tblFileNameRules"].Rows[i].Delete();
+                            ((System.Data.DataRowView)dataGridView1.Rows[i].DataBoundItem).Row.Delete();
                             Log("File name rule deleted");
                         }    
                 } // for
@@ -1708,7 +1716,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     if(dataGridViewFileAge.Rows[i].Selected == true)
                         {
-                            dsSettings.Tables["tblFileAgeRules"].Rows[i].Delete();
+                            ((System.Data.DataRowView)dataGridViewFileAge.Rows[i].DataBoundItem).Row.Delete();
                             Log("File age rule deleted");
                         }    
                 } // for
@@ -1719,7 +1727,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     if(dataGridViewFileSize.Rows[i].Selected == true)
                         {
-                            dsSettings.Tables["tblFileSizeRules"].Rows[i].Delete();
+                            ((System.Data.DataRowView)dataGridViewFileSize.Rows[i].DataBoundItem).Row.Delete();
                             Log("File size rule deleted");
                         }    
                 } // for
@@ -1749,7 +1757,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                 try
                 {
-                    dsSettings.Tables["tblFileAgeRules"].Rows[e.RowIndex][2] = folderBrowserDialog1.SelectedPath.ToString();
+                    ((System.Data.DataRowView)dataGridViewFileAge.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
                 }
                 catch (Exception ex)
                 {
@@ -1771,7 +1779,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                 try
                 {
-                    dsSettings.Tables["tblFileSizeRules"].Rows[e.RowIndex][2] = folderBrowserDialog1.SelectedPath.ToString();
+                    ((System.Data.DataRowView)dataGridViewFileSize.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
                 }
                 catch (Exception ex)
                 {

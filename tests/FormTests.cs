@@ -110,6 +110,13 @@ public class FormTests
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("/tmp/b", grid.Rows[0].Cells["Directory"].Value);
             Assert.Contains(char.ToUpper(rules[0]) + rules.Substring(1) + " rule deleted", Ui.Log());
+
+            // sorted by a column header, the grid's rows are no longer the table's
+            grid.Sort(grid.Columns["Directory"], System.ComponentModel.ListSortDirection.Ascending);
+            grid.ClearSelection();
+            grid.Rows[0].Selected = true;
+            Ui.Click(form, "btnDeleteRule");
+            Assert.Equal(new object[] { "/tmp/b" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Directory"].Value));
             form.Dispose();
         });
     }
@@ -127,8 +134,13 @@ public class FormTests
             Assert.Equal(home, Ui.Get<DataGridView>(form, "dataGridView2").Rows[0].Cells[0].Value);
             foreach (string grid in new[] { "dataGridView1", "dataGridViewFileAge", "dataGridViewFileSize" })
             {
+                DataGridView rules = Ui.Get<DataGridView>(form, grid);
+                rules.Sort(rules.Columns["Directory"], System.ComponentModel.ListSortDirection.Descending);
                 Ui.Answer(DialogResult.OK, () => Ui.ClickCell(form, grid, 3, 1));
-                Assert.Equal(home, Ui.Get<DataGridView>(form, grid).Rows[1].Cells["Directory"].Value);
+                // sorted by the header, row 1 shows the rule of /tmp/a, which takes the folder
+                var directories = rules.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Directory"].Value).ToList();
+                Assert.Contains(home, directories);
+                Assert.Contains("/tmp/b", directories);
             }
 
             Assert.Contains("dangerous", Ui.Answer(DialogResult.OK, () => Ui.ClickCell(form, "dataGridView2", 2, 0)).Single());

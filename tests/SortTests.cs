@@ -29,10 +29,11 @@ public class SortTests
         Ui.Run(() =>
         {
             home = Ui.NewHome();
-            frmMain form = Ui.Open(Ui.Settings(Pictures(), false, 0, NameRules()));
+            frmMain form = Ui.Open(Ui.Settings(Pictures(), false, 0, NameRules() + Ui.Rule("tblFileNameRules", true, "Expression", "A*", Folder("a"))));
 
-            Ui.Click(form, "btnBigSort");
+            Assert.Empty(Ui.Answer(DialogResult.OK, () => Ui.Click(form, "btnBigSort")));
 
+            Assert.False(Directory.Exists(Folder("a")));
             Assert.Equal(new[] { "a.jpg", "B.JPG" }, Directory.GetFiles(Folder("jpg")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.True(File.Exists(Path.Combine(Folder("in"), "c.png")));
             Assert.True(File.Exists(Path.Combine(Folder("in"), "notes.txt")));
@@ -72,14 +73,17 @@ public class SortTests
             Ui.MakeFile(Folder("in"), "rounded-down.txt", 1, 30.4);
             Ui.MakeFile(Folder("in"), "new.txt", 1, 0);
             frmMain form = Ui.Open(Ui.Settings(Folder("in"), false, 0,
-                Ui.Rule("tblFileAgeRules", true, "Days", 30, Folder("old")) + Ui.Rule("tblFileAgeRules", false, "Days", 0, Folder("off"))));
+                Ui.Rule("tblFileAgeRules", true, "Days", 30, Folder("old")) + Ui.Rule("tblFileAgeRules", false, "Days", 0, Folder("off"))
+                + Ui.Rule("tblFileAgeRules", true, "Days", 35, Folder("older"))));
 
             Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
-            Ui.Click(form, "btnBigSort");
+            Ui.Click(form, "btnNewRule");
+            Assert.Empty(Ui.Answer(DialogResult.OK, () => Ui.Click(form, "btnBigSort")));
 
             Assert.Equal(new[] { "old.txt", "rounded-up.txt" }, Directory.GetFiles(Folder("old")).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal(2, Directory.GetFiles(Folder("in")).Length);
             Assert.False(Directory.Exists(Folder("off")));
+            Assert.False(Directory.Exists(Folder("older")));
             form.Dispose();
         });
     }
@@ -93,13 +97,15 @@ public class SortTests
             Ui.MakeFile(Folder("in"), "large.bin", 1048577, 0);
             Ui.MakeFile(Folder("in"), "onemb.bin", 1048576, 0);
             frmMain form = Ui.Open(Ui.Settings(Folder("in"), false, 0,
-                Ui.Rule("tblFileSizeRules", true, "Size", 1, Folder("big")) + Ui.Rule("tblFileSizeRules", false, "Size", 0, Folder("off"))));
+                Ui.Rule("tblFileSizeRules", true, "Size", 1, Folder("big")) + Ui.Rule("tblFileSizeRules", false, "Size", 0, Folder("off"))
+                + Ui.Rule("tblFileSizeRules", true, "Size", 0, Folder("any"))));
 
             Ui.Get<TabControl>(form, "tabControl1").SelectedIndex = 2;
-            Ui.Click(form, "btnBigSort");
+            Ui.Click(form, "btnNewRule");
+            Assert.Empty(Ui.Answer(DialogResult.OK, () => Ui.Click(form, "btnBigSort")));
 
             Assert.Equal(new[] { Path.Combine(Folder("big"), "large.bin") }, Directory.GetFiles(Folder("big")));
-            Assert.True(File.Exists(Path.Combine(Folder("in"), "onemb.bin")));
+            Assert.Equal(new[] { Path.Combine(Folder("any"), "onemb.bin") }, Directory.GetFiles(Folder("any")));
             Assert.False(Directory.Exists(Folder("off")));
             form.Dispose();
         });
