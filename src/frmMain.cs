@@ -1012,7 +1012,7 @@ public class frmMain : System.Windows.Forms.Form
         timer1.Interval = Convert.ToInt32(dsSettings.Tables[1].Rows[0].ItemArray[4].ToString())*60000;
 
         // set selected rule from closing
-        tabControl1.SelectedIndex = (System.Int16)Convert.ToInt16(dsSettings.Tables["tblAppSettings"].Rows[0][5]);
+        tabControl1.SelectedIndex = Convert.ToInt16(dsSettings.Tables["tblAppSettings"].Rows[0][5]);
         // Setting SelectedIndex above raises SelectedIndexChanged when the index changes, and that
         // handler writes the index back into SelectedRules.
         textBoxCurrentRule.Text = tabControl1.SelectedTab.Text;
@@ -1172,7 +1172,7 @@ public class frmMain : System.Windows.Forms.Form
                         // the disk as it is now, not as it was when the list was built. A file
                         // that an earlier rule moved no longer exists and is passed over here and
                         // in the age and size rules.
-                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j].ToString());
+                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j]);
 
                         // is the fileToProcess the pattern we're looking for?
                         if(fileToProcess.Exists && r.IsMatch(fileToProcess.Name))
@@ -1251,7 +1251,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     for (int j = 0; j < ListFiles.fileList.Length; j++)
                     {
-                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j].ToString());
+                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j]);
 
                         // find files that match the rule
                         TimeSpan fileAge = DateTime.Now - fileToProcess.LastWriteTime;
@@ -1333,7 +1333,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     for (int j = 0; j < ListFiles.fileList.Length; j++)
                     {
-                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j].ToString());
+                        System.IO.FileInfo fileToProcess = new System.IO.FileInfo(ListFiles.fileList[j]);
 
                         // find files that match the rule
                         if (fileToProcess.Exists && fileToProcess.Length > size_bytes)
@@ -1493,7 +1493,7 @@ public class frmMain : System.Windows.Forms.Form
             timer1.Interval = Convert.ToInt32(dsSettings.Tables[1].Rows[0].ItemArray[4].ToString()) * 60000;
 
             // set selected rule from closing
-            tabControl1.SelectedIndex = (System.Int16)Convert.ToInt16(dsSettings.Tables["tblAppSettings"].Rows[0][5]);
+            tabControl1.SelectedIndex = Convert.ToInt16(dsSettings.Tables["tblAppSettings"].Rows[0][5]);
 
             textBoxCurrentRule.Text = tabControl1.SelectedTab.Text;
 
@@ -1627,7 +1627,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                     // The grid row's DataBoundItem holds its table row, also when the grid is sorted by
                     // a column. Column 2 of the table is Directory.
-                    ((System.Data.DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
+                    ((System.Data.DataRowView)dataGridView1.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath;
                 }
                 catch (Exception ex)
                 {
@@ -1649,7 +1649,7 @@ public class frmMain : System.Windows.Forms.Form
             folderBrowserDialog1.ShowNewFolderButton = false;
             folderBrowserDialog1.Description = "Select the folder you want to sort";
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
-                { dsSettings.Tables[1].Rows[e.RowIndex][0] = folderBrowserDialog1.SelectedPath.ToString(); }
+                { dsSettings.Tables[1].Rows[e.RowIndex][0] = folderBrowserDialog1.SelectedPath; }
         }
 
         //RECUSTION WARNING
@@ -1757,7 +1757,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                 try
                 {
-                    ((System.Data.DataRowView)dataGridViewFileAge.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
+                    ((System.Data.DataRowView)dataGridViewFileAge.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath;
                 }
                 catch (Exception ex)
                 {
@@ -1779,7 +1779,7 @@ public class frmMain : System.Windows.Forms.Form
                 {
                 try
                 {
-                    ((System.Data.DataRowView)dataGridViewFileSize.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath.ToString();
+                    ((System.Data.DataRowView)dataGridViewFileSize.Rows[e.RowIndex].DataBoundItem).Row[2] = folderBrowserDialog1.SelectedPath;
                 }
                 catch (Exception ex)
                 {
